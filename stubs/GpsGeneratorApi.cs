@@ -30,7 +30,7 @@ public class ApiClient : IApiClient
     Timer timer;
 
     public void SetNmeaLogSettings(bool enabled, string folder, string prefix) =>
-        log = enabled ? folder.Replace('\\', '/') + prefix + ".nmea" : null;
+        log = enabled ? Path.Combine(folder.Replace('\\', '/'), prefix + ".nmea") : null;
 
     public void SetPosition(double lat, double lon) => (this.lat, this.lon) = (lat, lon);
 
